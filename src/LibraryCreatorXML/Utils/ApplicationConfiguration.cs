@@ -1,0 +1,181 @@
+using System;
+using System.Xml;
+using System.IO;
+
+namespace EvviRex.LibraryCreatorXML
+{
+	public class ApplicationConfiguration
+	{
+
+        private const int maxLastFiles = 8;
+        private XmlDocument xmlConfiguration;
+        private XmlElement rxmlConfiguration;
+        private string confFileName;
+
+        public ApplicationConfiguration(string confFile) 
+		{
+            xmlConfiguration = new XmlDocument();
+            confFileName = confFile;
+			if (File.Exists(confFile))
+			{
+                xmlConfiguration.Load(confFile);
+                rxmlConfiguration = xmlConfiguration.DocumentElement;
+			}
+			else
+			{
+				XmlElement root=xmlConfiguration.CreateElement("Configuration");
+                xmlConfiguration.AppendChild(root);
+                rxmlConfiguration = xmlConfiguration.DocumentElement;
+			}
+		}
+
+        public void save()
+        {
+            xmlConfiguration.Save(confFileName);
+        }
+
+        public string getValue(string tag)
+        {
+            XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
+            if (node == null) return null;
+            return node.ChildNodes[0].Value;
+        }
+
+        public bool getBoolValue(string tag)
+        {
+            string val = getValue(tag);
+            if (val == "TRUE")
+                return true;
+            if (val == "FALSE")
+                return false;
+            return false;
+        }
+
+        public string getValue(string tag, string attribute, string attributeValue)
+        {
+            XmlNodeList nodelist = rxmlConfiguration.SelectNodes(tag);
+            if (nodelist.Count == 0) return null;
+            foreach (XmlNode node in nodelist)
+            {
+                if (node.Attributes.GetNamedItem(attribute) != null && node.Attributes.GetNamedItem(attribute).Value == attributeValue)
+                {
+                    return node.ChildNodes[0].Value;
+                }
+            }
+            return null;
+        }
+
+        public void setValue(string tag, string value)
+        {
+            XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
+            if (node == null)
+            {
+                XmlElement element1 = xmlConfiguration.CreateElement(tag);
+                XmlText text1 = xmlConfiguration.CreateTextNode(value);
+                element1.AppendChild(text1);
+                rxmlConfiguration.AppendChild(element1);
+            }
+            else
+            {
+                node.ChildNodes[0].Value = value;
+            }
+        }
+
+        public void setValue(string tag, string value, string attribute, string attributeValue)
+        {
+            XmlNodeList nodelist = rxmlConfiguration.SelectNodes(tag);
+            if (nodelist.Count == 0)
+            {
+                XmlElement element1 = xmlConfiguration.CreateElement(tag);
+                XmlText text1 = xmlConfiguration.CreateTextNode(value);
+                element1.AppendChild(text1);
+                XmlAttribute attr1 = xmlConfiguration.CreateAttribute(attribute);
+                attr1.Value = attributeValue;
+                element1.Attributes.Append(attr1);
+                rxmlConfiguration.AppendChild(element1);
+            }
+            else
+            {
+                foreach (XmlNode node in nodelist)
+                {
+                    if (node.Attributes.GetNamedItem(attribute) != null && node.Attributes.GetNamedItem(attribute).Value == attributeValue)
+                    {
+                        node.ChildNodes[0].Value = value;
+                        return;
+                    }
+                }
+                XmlElement element1 = xmlConfiguration.CreateElement(tag);
+                XmlText text1 = xmlConfiguration.CreateTextNode(value);
+                element1.AppendChild(text1);
+                XmlAttribute attr1 = xmlConfiguration.CreateAttribute(attribute);
+                attr1.Value = attributeValue;
+                element1.Attributes.Append(attr1);
+                rxmlConfiguration.AppendChild(element1);
+            }
+        }
+
+        public void addLastOpened(string fileName)
+        {
+            int index = -1;
+            int counter = -1;
+            XmlNodeList nodelist = rxmlConfiguration.SelectNodes("lastFile");
+            foreach (XmlNode node in nodelist)
+            {
+                counter++;
+                if (node.InnerText == fileName)
+                {
+                    index = counter;
+                }
+            }
+            if (index == -1)
+            {
+                //No estaba en la lista
+                if (nodelist.Count < maxLastFiles)
+                {
+                    //No esta llena la lista
+                    XmlElement element1 = xmlConfiguration.CreateElement("lastFile");
+                    XmlText text1 = xmlConfiguration.CreateTextNode(fileName);
+                    element1.AppendChild(text1);
+                    rxmlConfiguration.AppendChild(element1);
+                    addLastOpened(fileName);
+                }
+                else
+                {
+                    for (int i = maxLastFiles-2; i >= 0; i--)
+                    {
+                        nodelist[i + 1].InnerText = nodelist[i].InnerText;
+                    }
+                    nodelist[0].InnerText = fileName;
+                }
+            }
+            else
+            {
+                //Estaba en la lista
+                for (int i = index-1; i >= 0; i--)
+                {
+                    nodelist[i + 1].InnerText = nodelist[i].InnerText;
+                }
+                nodelist[0].InnerText = fileName;              
+            }
+        }
+
+        public string[] getLastOpened()
+        {
+            XmlNodeList nodelist = rxmlConfiguration.SelectNodes("lastFile");
+            for (int i = 0; i < nodelist.Count; i++)
+            {
+                if (!File.Exists(nodelist[i].InnerText))
+                {
+                    nodelist[i].ParentNode.RemoveChild(nodelist[i]);
+                }
+            }
+            nodelist = rxmlConfiguration.SelectNodes("lastFile");
+            string[] retValue = new string[nodelist.Count];
+            for (int i = 0; i < nodelist.Count; i++)
+            {
+                retValue[i] = nodelist[i].InnerText;
+            }
+            return retValue;
+        }
+	}
+}
