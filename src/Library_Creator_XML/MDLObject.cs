@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using EvviRex.Utils;
 
 namespace Library_Creator_XML
 {
@@ -155,7 +156,7 @@ namespace Library_Creator_XML
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                guid2004 = FsXGUID2Fs2004GUID(sGUID);
+                guid2004 = GUIDConverter.FSXtoFS2004(sGUID);
                 outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", guid2004.Substring(0, 8), guid2004.Substring(8, 8), guid2004.Substring(16, 8), guid2004.Substring(24, 8));
             }
             outFile.WriteLine(":end");
@@ -207,7 +208,7 @@ namespace Library_Creator_XML
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                guid2004 = FsXGUID2Fs2004GUID(sGUID);
+                guid2004 = GUIDConverter.FSXtoFS2004(sGUID);
                 outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", guid2004.Substring(0, 8), guid2004.Substring(8, 8), guid2004.Substring(16, 8), guid2004.Substring(24, 8));
             }
             outFile.WriteLine(":end");
@@ -231,7 +232,7 @@ namespace Library_Creator_XML
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", FsXGUID2Fs2004GUID(sGUID), longitude, latitude, sShortName);
+                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), longitude, latitude, sShortName);
             }
         }
 
@@ -243,7 +244,7 @@ namespace Library_Creator_XML
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>", sShortName, FsXGUID2Fs2004GUID(sGUID), imageFolder + "\\" + sShortName + ".jpg");
+                outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>", sShortName, GUIDConverter.FSXtoFS2004(sGUID), imageFolder + "\\" + sShortName + ".jpg");
             }
         }
 
@@ -255,29 +256,8 @@ namespace Library_Creator_XML
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                outFile.WriteLine("{0} {1}", FsXGUID2Fs2004GUID(sGUID), sShortName);
+                outFile.WriteLine("{0} {1}", GUIDConverter.FSXtoFS2004(sGUID), sShortName);
             }
-        }
-
-
-        // Convert an FsX GUID to an FS2004 GUID
-        private string FsXGUID2Fs2004GUID(string guid)
-        {
-            if (guid.Length != 38 ) return null;  // "{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"
-
-            string xmlGuid = guid.Substring(1, 8);
-            xmlGuid += guid.Substring(15, 4);
-            xmlGuid += guid.Substring(10, 4);
-            xmlGuid += guid.Substring(27, 2);
-            xmlGuid += guid.Substring(25, 2);
-            xmlGuid += guid.Substring(22, 2);
-            xmlGuid += guid.Substring(20, 2);
-            xmlGuid += guid.Substring(35, 2);
-            xmlGuid += guid.Substring(33, 2);
-            xmlGuid += guid.Substring(31, 2);
-            xmlGuid += guid.Substring(29, 2);
-
-            return xmlGuid;
         }
 
 

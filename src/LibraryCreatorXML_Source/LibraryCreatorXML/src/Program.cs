@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using EvviRex.LibraryCreatorXML;
 
 namespace Library_Creator_XML
 {
