@@ -67,9 +67,11 @@ namespace EvviRex.LibraryCreatorXML {
 			this.mnuFileOpen.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuFileOpen_Image;
 			this.mnuFileOpen.Name = "mnuFileOpen";
 			this.mnuFileOpen.Text = "&Open...";
+			this.mnuFileOpen.Click += new System.EventHandler(this.mnuFileOpen_Click);
 			this.mnuFileSave.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuFileSave_Image;
 			this.mnuFileSave.Name = "mnuFileSave";
 			this.mnuFileSave.Text = "&Save";
+			this.mnuFileSave.Click += new System.EventHandler(this.mnuFileSave_Click);
 			this.mnuFileCompile.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuFileCompile_Image;
 			this.mnuFileCompile.Name = "mnuFileCompile";
 			this.mnuFileCompile.Text = "&Compile";
@@ -141,6 +143,7 @@ namespace EvviRex.LibraryCreatorXML {
 			this.MainMenuStrip = this.mnuMain;
 			this.Name = "frmMain";
 			this.Text = "Library Creator XML 2.0";
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMain_FormClosed);
 			this.mnuMain.ResumeLayout(false);
 			this.mnuMain.PerformLayout();
 			this.ResumeLayout(false);

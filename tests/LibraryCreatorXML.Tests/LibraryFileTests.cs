@@ -1,0 +1,54 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EvviRex.LibraryCreatorXML.Tests {
+	public class LibraryFileTests {
+		[Fact]
+		public void savedLibraryWithRelativePathsOpensAgainAtStart() {
+			string folder = TestFiles.newFolder();
+			Directory.CreateDirectory(Path.Combine(folder, "library"));
+			Directory.CreateDirectory(Path.Combine(folder, "models"));
+			string xmlFile = Path.Combine(folder, "library", "airport.xml");
+			string tower = TestFiles.mdl(Path.Combine(folder, "library"), "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
+			string hangar = TestFiles.mdl(Path.Combine(folder, "models"), "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+
+			using(frmMain frm = new frmMain(new string[0])) {
+				frm.mnuToolsRelativePaths.Checked = true;
+				frm.saveLibrary(xmlFile);
+				frm.addModels(new string[] { tower, hangar });
+				frm.saveLibrary(xmlFile);
+			}
+			string xml = File.ReadAllText(xmlFile);
+			Assert.Contains("<ModelData sourceFile=\"tower.mdl\" />", xml);
+			Assert.Matches("<ModelData sourceFile=\"\\.\\.[\\\\/]models[\\\\/]hangar\\.mdl\" />", xml);
+
+			File.Delete(tower);
+			using(frmMain frm = new frmMain(new string[] { xmlFile })) {
+				Assert.Equal("Library Creator XML 2.0 - airport.xml", frm.Text);
+				Assert.Equal(2, frm.lstModels.Items.Count);
+				ListViewItem missing = frm.lstModels.Items[0];
+				Assert.Equal(new string[] { "tower", "not found" }, new string[] { missing.Text, missing.SubItems[2].Text });
+				ListViewItem found = frm.lstModels.Items[1];
+				Assert.Equal(new string[] { "Hangar", "{FEDCBA98-7654-3210-FEDC-BA9876543210}", "Fs2004" }, new string[] { found.Text, found.SubItems[1].Text, found.SubItems[2].Text });
+			}
+		}
+
+		[Fact]
+		public void reopenedLibraryMovesToTheTopOfAtMostEight() {
+			string folder = TestFiles.newFolder();
+			string[] libraries = new string[9];
+			ApplicationConfiguration config = new ApplicationConfiguration(Path.Combine(folder, "config.xml"));
+			for(int i = 0; i < 9; i++) {
+				libraries[i] = Path.Combine(folder, "library" + i + ".xml");
+				File.WriteAllText(libraries[i], "");
+				config.addLastOpened(libraries[i]);
+			}
+			config.addLastOpened(libraries[3]);
+			config.save();
+
+			string[] expected = { libraries[3], libraries[8], libraries[7], libraries[6], libraries[5], libraries[4], libraries[2], libraries[1] };
+			Assert.Equal(expected, new ApplicationConfiguration(Path.Combine(folder, "config.xml")).getLastOpened());
+		}
+	}
+}
