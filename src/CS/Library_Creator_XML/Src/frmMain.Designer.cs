@@ -75,6 +75,7 @@ namespace EvviRex.LibraryCreatorXML {
 			this.mnuFileCompile.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuFileCompile_Image;
 			this.mnuFileCompile.Name = "mnuFileCompile";
 			this.mnuFileCompile.Text = "&Compile";
+			this.mnuFileCompile.Click += new System.EventHandler(this.mnuFileCompile_Click);
 			this.mnuFileRecent.Name = "mnuFileRecent";
 			this.mnuFileRecent.Text = "&Recent libraries";
 			this.mnuFileExit.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuFileExit_Image;

@@ -46,6 +46,19 @@ namespace EvviRex.LibraryCreatorXML {
 			saveLibraryAsked();
 		}
 
+		private void mnuFileCompile_Click(object sender, EventArgs e) {
+			if(!saveLibraryAsked()) return;
+			string bglCompPath = config.getValue("bglCompPath");
+			if(bglCompPath == null || !File.Exists(bglCompPath)) {
+				OpenFileDialog openDlg = new OpenFileDialog();
+				openDlg.Title = "Where is BglComp.exe?";
+				openDlg.Filter = "BglComp (BglComp.exe)|BglComp.exe|Programs (*.exe)|*.exe";
+				if(openDlg.ShowDialog() != DialogResult.OK) return;
+				config.setValue("bglCompPath", openDlg.FileName);
+			}
+			compileLibrary().ShowDialog();
+		}
+
 		private void mnuFileExit_Click(object sender, EventArgs e) {
 			Close();
 		}
@@ -116,6 +129,14 @@ namespace EvviRex.LibraryCreatorXML {
 			libraryFile = file;
 			config.addLastOpened(file);
 			showLibrary();
+		}
+
+		// runs BglComp on the saved library, returns the log window
+		internal frmCompile compileLibrary() {
+			frmCompile frm = new frmCompile(Path.GetDirectoryName(libraryFile), config.getValue("bglCompPath"), Path.GetFileName(libraryFile));
+			frm.addMessage(Environment.NewLine + "Compilation of " + Path.GetFileName(libraryFile) + " done.");
+			frm.setCompilationDone();
+			return frm;
 		}
 
 		private MDLObject newModel(string file) {
