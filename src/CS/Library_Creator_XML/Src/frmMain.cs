@@ -5,6 +5,7 @@ using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using EvviRex.Utils;
 
 namespace EvviRex.LibraryCreatorXML {
 	public partial class frmMain : Form {
@@ -76,6 +77,82 @@ namespace EvviRex.LibraryCreatorXML {
 
 		private void mnuEditRemove_Click(object sender, EventArgs e) {
 			while(lstModels.SelectedItems.Count > 0) lstModels.Items.Remove(lstModels.SelectedItems[0]);
+		}
+
+		private void mnuCopyClip_Click(object sender, EventArgs e) {
+			copyToClipboard();
+		}
+
+		private void mnuToolsAPI_Click(object sender, EventArgs e) {
+			string folder = askFolder("Select the folder for the API macros");
+			if(folder != null) writeAPI(folder);
+		}
+
+		private void mnuToolsSCM_Click(object sender, EventArgs e) {
+			string folder = askFolder("Select the folder for the SCM macros");
+			if(folder != null) writeSCM(folder);
+		}
+
+		private void mnuToolsSBuilder_Click(object sender, EventArgs e) {
+			string file = askTextFile("Save SBuilder list");
+			if(file == null) return;
+			DialogResult answer = MessageBox.Show("Keep the FSX GUIDs of FSX models (SBuilder 5)?" + Environment.NewLine + "No writes them in the FS2004 form.", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			writeSBuilder(file, answer == DialogResult.Yes ? GUIDStyle.SBuilder5 : GUIDStyle.Fs2004);
+		}
+
+		private void mnuToolsEZScenery_Click(object sender, EventArgs e) {
+			string file = askTextFile("Save EZ-Scenery list");
+			if(file != null) writeEZScenery(file);
+		}
+
+		private string askFolder(string description) {
+			FolderBrowserDialog folderDlg = new FolderBrowserDialog();
+			folderDlg.Description = description;
+			return folderDlg.ShowDialog() == DialogResult.OK ? folderDlg.SelectedPath : null;
+		}
+
+		private string askTextFile(string title) {
+			SaveFileDialog saveDlg = new SaveFileDialog();
+			saveDlg.Title = title;
+			saveDlg.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
+			return saveDlg.ShowDialog() == DialogResult.OK ? saveDlg.FileName : null;
+		}
+
+		internal void writeAPI(string folder) {
+			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeAPI(folder);
+		}
+
+		internal void writeSCM(string folder) {
+			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeSCM(folder);
+		}
+
+		internal void writeSBuilder(string file, GUIDStyle guidStyle) {
+			StreamWriter outFile = new StreamWriter(file, false);
+			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeSBuilderLine(outFile, guidStyle);
+			outFile.Close();
+		}
+
+		internal void writeEZScenery(string file) {
+			StreamWriter outFile = new StreamWriter(file, false);
+			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeEZSceneryLine(outFile);
+			outFile.Close();
+		}
+
+		internal void copyToClipboard() {
+			MemoryStream text = new MemoryStream();
+			StreamWriter outFile = new StreamWriter(text);
+			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeTXTLine(outFile);
+			outFile.Flush();
+			if(text.Length > 0) Clipboard.SetText(Encoding.UTF8.GetString(text.ToArray()));
+		}
+
+		// the models in the list whose files were found
+		private List<MDLObject> foundModels() {
+			List<MDLObject> list = new List<MDLObject>();
+			foreach(ListViewItem item in lstModels.Items) {
+				if(((MDLObject)item.Tag).found) list.Add((MDLObject)item.Tag);
+			}
+			return list;
 		}
 
 		// adds each model to the list, returns the files that are not models

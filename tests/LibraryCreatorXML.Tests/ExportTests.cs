@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using EvviRex.Utils;
+using Xunit;
+
+namespace EvviRex.LibraryCreatorXML.Tests {
+	public class ExportTests {
+		private const string towerFs2004GUID = "01234567CDEF89AB67452301EFCDAB89";
+
+		// a library of the FSX tower and of a model whose file is gone
+		private static frmMain openTowerAndMissingModel(string folder) {
+			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
+			string missing = TestFiles.mdl(folder, "missing", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Missing ");
+			string xmlFile = Path.Combine(folder, "airport.xml");
+			using(frmMain frm = new frmMain(new string[0])) {
+				frm.addModels(new string[] { tower, missing });
+				frm.saveLibrary(xmlFile);
+			}
+			File.Delete(missing);
+			return new frmMain(new string[] { xmlFile });
+		}
+
+		[Fact]
+		public void macrosCallTheFsxModelByItsFs2004GUID() {
+			string folder = TestFiles.newFolder();
+			using(frmMain frm = openTowerAndMissingModel(folder)) {
+				frm.writeAPI(folder);
+				frm.writeSCM(folder);
+			}
+			Assert.Contains("CallLibObj( 0 01234567 CDEF89AB 67452301 EFCDAB89 )", File.ReadAllText(Path.Combine(folder, "tower.api")));
+			Assert.Contains("CallLibObj( 0 01234567 CDEF89AB 67452301 EFCDAB89 )", File.ReadAllText(Path.Combine(folder, "tower.scm")));
+			Assert.False(File.Exists(Path.Combine(folder, "missing.api")));
+		}
+
+		[Fact]
+		public void listsHoldTheModelsFoundInEachGUIDStyle() {
+			string folder = TestFiles.newFolder();
+			using(frmMain frm = openTowerAndMissingModel(folder)) {
+				frm.writeSBuilder(Path.Combine(folder, "sbuilder5.txt"), GUIDStyle.SBuilder5);
+				frm.writeSBuilder(Path.Combine(folder, "sbuilder.txt"), GUIDStyle.Fs2004);
+				frm.writeEZScenery(Path.Combine(folder, "ezscenery.txt"));
+			}
+			Assert.Equal(new string[] { "{01234567-89AB-CDEF-0123-456789ABCDEF} 2 10 8 1 tower" }, File.ReadAllLines(Path.Combine(folder, "sbuilder5.txt")));
+			Assert.Equal(new string[] { towerFs2004GUID + " 1 10 8 1 tower" }, File.ReadAllLines(Path.Combine(folder, "sbuilder.txt")));
+			Assert.Equal(new string[] { towerFs2004GUID + " tower" }, File.ReadAllLines(Path.Combine(folder, "ezscenery.txt")));
+		}
+
+		[Fact]
+		public void clipboardGetsTheGUIDAndNameOfEachModelFound() {
+			using(frmMain frm = openTowerAndMissingModel(TestFiles.newFolder())) {
+				frm.copyToClipboard();
+			}
+			Assert.Equal("{01234567-89AB-CDEF-0123-456789ABCDEF} Tower " + Environment.NewLine, Clipboard.GetText());
+		}
+	}
+}
