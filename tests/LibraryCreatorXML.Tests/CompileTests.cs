@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using Xunit;
 
 namespace EvviRex.LibraryCreatorXML.Tests {
@@ -11,22 +10,17 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
 			string hangar = TestFiles.mdl(folder, "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
 			string bglComp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BglComp.exe");
-			string configFile = Path.Combine(Application.StartupPath, "config.xml");
-			File.WriteAllText(configFile, "<Configuration><bglCompPath>" + bglComp + "</bglCompPath></Configuration>");
-			try {
-				using(frmMain frm = new frmMain(new string[0])) {
-					frm.addModels(new string[] { tower, hangar });
-					frm.saveLibrary(Path.Combine(folder, "airport.xml"));
-					using(frmCompile log = frm.compileLibrary()) {
-						string[] lines = log.Controls["txtCompileLog"].Text.Split('\n');
-						Assert.Contains(tower + ": found", lines[0]);
-						Assert.Contains(hangar + ": found", lines[1]);
-						Assert.Contains("2 models, 0 errors", lines[2]);
-						Assert.True(log.Controls["cmdCloseLog"].Enabled);
-					}
+			using(frmMain frm = new frmMain(new string[0])) {
+				frm.config.setValue("bglCompPath", bglComp);
+				frm.addModels(new string[] { tower, hangar });
+				frm.saveLibrary(Path.Combine(folder, "airport.xml"));
+				using(frmCompile log = frm.compileLibrary()) {
+					string[] lines = log.Controls["txtCompileLog"].Text.Split('\n');
+					Assert.Contains(tower + ": found", lines[0]);
+					Assert.Contains(hangar + ": found", lines[1]);
+					Assert.Contains("2 models, 0 errors", lines[2]);
+					Assert.True(log.Controls["cmdCloseLog"].Enabled);
 				}
-			} finally {
-				File.Delete(configFile);
 			}
 		}
 	}

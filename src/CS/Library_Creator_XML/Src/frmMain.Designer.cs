@@ -115,6 +115,7 @@ namespace EvviRex.LibraryCreatorXML {
 			this.mnuToolsRwy12.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuToolsRwy12_Image;
 			this.mnuToolsRwy12.Name = "mnuToolsRwy12";
 			this.mnuToolsRwy12.Text = "&Rwy12...";
+			this.mnuToolsRwy12.Click += new System.EventHandler(this.mnuToolsRwy12_Click);
 			this.mnuToolsRelativePaths.CheckOnClick = true;
 			this.mnuToolsRelativePaths.Name = "mnuToolsRelativePaths";
 			this.mnuToolsRelativePaths.Text = "Relative &paths";
@@ -124,6 +125,7 @@ namespace EvviRex.LibraryCreatorXML {
 			this.mnuHelpManual.Image = global::EvviRex.LibraryCreatorXML.Properties.Resources.mnuHelpManual_Image;
 			this.mnuHelpManual.Name = "mnuHelpManual";
 			this.mnuHelpManual.Text = "&Manual";
+			this.mnuHelpManual.Click += new System.EventHandler(this.mnuHelpManual_Click);
 			this.lstModels.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.colName, this.colGUID, this.colVersion, this.colFile });
 			this.lstModels.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lstModels.FullRowSelect = true;

@@ -10,7 +10,7 @@ using EvviRex.Utils;
 namespace EvviRex.LibraryCreatorXML {
 	public partial class frmMain : Form {
 
-		private ApplicationConfiguration config;
+		internal ApplicationConfiguration config;
 		internal string libraryFile;
 
 		public frmMain(string[] args) {
@@ -105,6 +105,14 @@ namespace EvviRex.LibraryCreatorXML {
 			if(file != null) writeEZScenery(file);
 		}
 
+		private void mnuToolsRwy12_Click(object sender, EventArgs e) {
+			if(saveLibraryAsked()) createRwy12().ShowDialog();
+		}
+
+		private void mnuHelpManual_Click(object sender, EventArgs e) {
+			new frmManual().Show();
+		}
+
 		private string askFolder(string description) {
 			FolderBrowserDialog folderDlg = new FolderBrowserDialog();
 			folderDlg.Description = description;
@@ -136,6 +144,10 @@ namespace EvviRex.LibraryCreatorXML {
 			StreamWriter outFile = new StreamWriter(file, false);
 			foreach(MDLObject mdlObj in foundModels()) mdlObj.writeEZSceneryLine(outFile);
 			outFile.Close();
+		}
+
+		internal frmRwy12 createRwy12() {
+			return new frmRwy12(foundModels(), libraryFile);
 		}
 
 		internal void copyToClipboard() {
