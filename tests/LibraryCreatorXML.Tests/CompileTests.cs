@@ -7,8 +7,8 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 		[Fact]
 		public void compileLogsEachModelOfTheSavedLibrary() {
 			string folder = TestFiles.newFolder();
-			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
-			string hangar = TestFiles.mdl(folder, "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+			string tower = TestFiles.tower(folder);
+			string hangar = TestFiles.hangar(folder);
 			string bglComp = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BglComp.exe");
 			using(frmMain frm = new frmMain(new string[0])) {
 				frm.config.setValue("bglCompPath", bglComp);

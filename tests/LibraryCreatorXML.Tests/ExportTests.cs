@@ -10,7 +10,7 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 
 		// a library of the FSX tower and of a model whose file is gone
 		private static frmMain openTowerAndMissingModel(string folder) {
-			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
+			string tower = TestFiles.tower(folder);
 			string missing = TestFiles.mdl(folder, "missing", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Missing ");
 			string xmlFile = Path.Combine(folder, "airport.xml");
 			using(frmMain frm = new frmMain(new string[0])) {

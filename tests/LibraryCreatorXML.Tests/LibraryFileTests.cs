@@ -10,8 +10,8 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 			Directory.CreateDirectory(Path.Combine(folder, "library"));
 			Directory.CreateDirectory(Path.Combine(folder, "models"));
 			string xmlFile = Path.Combine(folder, "library", "airport.xml");
-			string tower = TestFiles.mdl(Path.Combine(folder, "library"), "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
-			string hangar = TestFiles.mdl(Path.Combine(folder, "models"), "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+			string tower = TestFiles.tower(Path.Combine(folder, "library"));
+			string hangar = TestFiles.hangar(Path.Combine(folder, "models"));
 
 			using(frmMain frm = new frmMain(new string[0])) {
 				frm.mnuToolsRelativePaths.Checked = true;
@@ -31,6 +31,10 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 				Assert.Equal(new string[] { "tower", "not found" }, new string[] { missing.Text, missing.SubItems[2].Text });
 				ListViewItem found = frm.lstModels.Items[1];
 				Assert.Equal(new string[] { "Hangar", "{FEDCBA98-7654-3210-FEDC-BA9876543210}", "Fs2004" }, new string[] { found.Text, found.SubItems[1].Text, found.SubItems[2].Text });
+
+				((ToolStripMenuItem)frm.MainMenuStrip.Items["mnuFile"]).DropDownItems["mnuFileNew"].PerformClick();
+				Assert.Empty(frm.lstModels.Items);
+				Assert.Null(frm.libraryFile);
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using EvviRex.Utils;
 using Xunit;
@@ -7,10 +8,10 @@ using Xunit;
 namespace EvviRex.LibraryCreatorXML.Tests {
 	public class ModelsListTests {
 		[Fact]
-		public void addModelsListsFsxAndFs2004ModelsAndRefusesOtherFiles() {
+		public void addModelsListsFsxAndFs2004ModelsRefusesOtherFilesAndRemovesTheSelected() {
 			string folder = TestFiles.newFolder();
-			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Control tower ");
-			string hangar = TestFiles.mdl(folder, "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+			string tower = TestFiles.tower(folder);
+			string hangar = TestFiles.hangar(folder);
 			string text = Path.Combine(folder, "readme.mdl");
 			File.WriteAllText(text, "not a model");
 
@@ -20,9 +21,14 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 				Assert.Equal(new string[] { text }, refused);
 				Assert.Equal(2, frm.lstModels.Items.Count);
 				ListViewItem fsx = frm.lstModels.Items[0];
-				Assert.Equal(new string[] { "Control tower ", "{01234567-89AB-CDEF-0123-456789ABCDEF}", "FsX", tower }, new string[] { fsx.SubItems[0].Text, fsx.SubItems[1].Text, fsx.SubItems[2].Text, fsx.SubItems[3].Text });
+				Assert.Equal(new string[] { "Tower ", "{01234567-89AB-CDEF-0123-456789ABCDEF}", "FsX", tower }, new string[] { fsx.SubItems[0].Text, fsx.SubItems[1].Text, fsx.SubItems[2].Text, fsx.SubItems[3].Text });
 				ListViewItem fs2004 = frm.lstModels.Items[1];
 				Assert.Equal(new string[] { "Hangar", "{FEDCBA98-7654-3210-FEDC-BA9876543210}", "Fs2004" }, new string[] { fs2004.SubItems[0].Text, fs2004.SubItems[1].Text, fs2004.SubItems[2].Text });
+
+				frm.Show();
+				fsx.Selected = true;
+				((ToolStripMenuItem)frm.MainMenuStrip.Items["mnuEdit"]).DropDownItems["mnuEditRemove"].PerformClick();
+				Assert.Equal(new ListViewItem[] { fs2004 }, frm.lstModels.Items.Cast<ListViewItem>());
 			}
 		}
 

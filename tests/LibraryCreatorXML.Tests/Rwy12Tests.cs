@@ -9,8 +9,8 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 		[Fact]
 		public void rwy12WritesAnObjAndABlankImagePerModel() {
 			string folder = TestFiles.newFolder();
-			string tower = TestFiles.mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
-			string hangar = TestFiles.mdl(folder, "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+			string tower = TestFiles.tower(folder);
+			string hangar = TestFiles.hangar(folder);
 			string rwy12File = Path.Combine(folder, "add_airport.xml");
 			// blank.jpg beside the running program, as the build puts it beside LibraryCreatorXML.exe
 			string blank = Path.Combine(Application.StartupPath, "blank.jpg");

@@ -14,6 +14,15 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 			return folder;
 		}
 
+		// an FSX model and an FS2004 model
+		public static string tower(string folder) {
+			return mdl(folder, "tower", "MDLX", "01234567-89ab-cdef-0123-456789abcdef", "Tower ");
+		}
+
+		public static string hangar(string folder) {
+			return mdl(folder, "hangar", "MDL9", "fedcba98-7654-3210-fedc-ba9876543210", "Hangar");
+		}
+
 		public static string mdl(string folder, string shortName, string formType, string guid, string name) {
 			MemoryStream chunks = new MemoryStream();
 			BinaryWriter writer = new BinaryWriter(chunks, Encoding.ASCII);
