@@ -15,7 +15,6 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 
 			using(frmMain frm = new frmMain(new string[0])) {
 				frm.mnuToolsRelativePaths.Checked = true;
-				frm.saveLibrary(xmlFile);
 				frm.addModels(new string[] { tower, hangar });
 				frm.saveLibrary(xmlFile);
 			}

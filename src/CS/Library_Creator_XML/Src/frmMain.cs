@@ -211,7 +211,9 @@ namespace EvviRex.LibraryCreatorXML {
 			outFile.WriteLine("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?>");
 			outFile.WriteLine("<FSData version=\"9.0\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:noNamespaceSchemaLocation=\"bglcomp.xsd\">");
 			foreach(ListViewItem item in lstModels.Items) {
-				outFile.WriteLine("\t<ModelData sourceFile=\"{0}\" />", SecurityElement.Escape(((MDLObject)item.Tag).path));
+				string path = ((MDLObject)item.Tag).path;
+				if(mnuToolsRelativePaths.Checked && Path.IsPathRooted(path)) path = RelativePath.getRelativePath(path, Path.GetDirectoryName(file));
+				outFile.WriteLine("\t<ModelData sourceFile=\"{0}\" />", SecurityElement.Escape(path));
 			}
 			outFile.WriteLine("</FSData>");
 			outFile.Close();
