@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,6 +36,53 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 				Assert.Empty(frm.lstModels.Items);
 				Assert.Null(frm.libraryFile);
 			}
+		}
+
+		[Fact]
+		public void missingLibraryAtStartIsReportedAndOpensNothing() {
+			string missing = Path.Combine(TestFiles.newFolder(), "moved.xml");
+			int reported = 0;
+			// closes the message box, which runs its own message loop
+			Timer closer = new Timer();
+			closer.Interval = 100;
+			closer.Tick += delegate {
+				foreach(Form box in Application.OpenForms.Cast<Form>().Where(form => !(form is frmMain)).ToList()) {
+					reported++;
+					box.Close();
+				}
+			};
+			closer.Start();
+			using(frmMain frm = new frmMain(new string[] { missing })) {
+				closer.Stop();
+				Assert.Equal(1, reported);
+				Assert.Null(frm.libraryFile);
+				Assert.Equal("Library Creator XML 2.0", frm.Text);
+			}
+		}
+
+		[Fact]
+		public void settingSavedEmptyReadsBackAndCanBeSetAgain() {
+			string file = Path.Combine(TestFiles.newFolder(), "config.xml");
+			ApplicationConfiguration config = new ApplicationConfiguration(file);
+			config.setValue("bglCompPath", "");
+			config.setValue("lastPath", "", "name", "models");
+			config.save();
+			config = new ApplicationConfiguration(file);
+			Assert.Equal("", config.getValue("bglCompPath"));
+			Assert.Equal("", config.getValue("lastPath", "name", "models"));
+			config.setValue("bglCompPath", "BglComp.exe");
+			config.setValue("lastPath", "models", "name", "models");
+			Assert.Equal("BglComp.exe", config.getValue("bglCompPath"));
+			Assert.Equal("models", config.getValue("lastPath", "name", "models"));
+
+			// the other version of ApplicationConfiguration
+			Library_Creator_XML.ApplicationConfiguration other = new Library_Creator_XML.ApplicationConfiguration(file);
+			Assert.Equal("", other.getValue("lastPath", "name", "models"));
+			other.setValue("lastPath", "models", "name", "models");
+			Assert.Equal("", other.getValue("bglCompPath"));
+			other.setValue("bglCompPath", "BglComp.exe");
+			Assert.Equal("BglComp.exe", other.getValue("bglCompPath"));
+			Assert.Equal("models", other.getValue("lastPath", "name", "models"));
 		}
 
 		[Fact]

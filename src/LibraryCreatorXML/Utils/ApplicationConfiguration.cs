@@ -38,7 +38,7 @@ namespace EvviRex.LibraryCreatorXML
         {
             XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
             if (node == null) return null;
-            return node.ChildNodes[0].Value;
+            return node.InnerText;
         }
 
         public bool getBoolValue(string tag)
@@ -59,7 +59,7 @@ namespace EvviRex.LibraryCreatorXML
             {
                 if (node.Attributes.GetNamedItem(attribute) != null && node.Attributes.GetNamedItem(attribute).Value == attributeValue)
                 {
-                    return node.ChildNodes[0].Value;
+                    return node.InnerText;
                 }
             }
             return null;
@@ -77,7 +77,7 @@ namespace EvviRex.LibraryCreatorXML
             }
             else
             {
-                node.ChildNodes[0].Value = value;
+                node.InnerText = value;
             }
         }
 
@@ -100,7 +100,7 @@ namespace EvviRex.LibraryCreatorXML
                 {
                     if (node.Attributes.GetNamedItem(attribute) != null && node.Attributes.GetNamedItem(attribute).Value == attributeValue)
                     {
-                        node.ChildNodes[0].Value = value;
+                        node.InnerText = value;
                         return;
                     }
                 }

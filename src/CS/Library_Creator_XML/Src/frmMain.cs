@@ -180,7 +180,12 @@ namespace EvviRex.LibraryCreatorXML {
 
 		internal void openLibrary(string file) {
 			XmlDocument xmlLibrary = new XmlDocument();
-			xmlLibrary.Load(file);
+			try {
+				xmlLibrary.Load(file);
+			} catch(Exception ex) when(ex is IOException || ex is XmlException) {
+				MessageBox.Show("Cannot open " + file + ":" + Environment.NewLine + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			lstModels.Items.Clear();
 			libraryFile = file;
 			foreach(XmlElement modelData in xmlLibrary.GetElementsByTagName("ModelData")) {

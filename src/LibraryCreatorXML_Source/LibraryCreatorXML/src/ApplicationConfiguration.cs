@@ -47,7 +47,7 @@ namespace Library_Creator_XML
             }
             else
             {
-                return thisOne.ChildNodes[0].Value;
+                return thisOne.InnerText;
             }
         }
 
@@ -88,7 +88,7 @@ namespace Library_Creator_XML
                     {
                         if (oneLastFile.Attributes.GetNamedItem(attribute).Value == attributeValue)
                         {
-                            return oneLastFile.ChildNodes[0].Value;
+                            return oneLastFile.InnerText;
                         }
                     }
                 }
@@ -114,7 +114,7 @@ namespace Library_Creator_XML
             }
             else
             {
-                thisOne.ChildNodes[0].Value = value;
+                thisOne.InnerText = value;
             }
         }
 
@@ -145,7 +145,7 @@ namespace Library_Creator_XML
                     {
                         if (oneLastFile.Attributes.GetNamedItem(attribute).Value == attributeValue)
                         {
-                            oneLastFile.ChildNodes[0].Value = value;
+                            oneLastFile.InnerText = value;
                             return;
                         }
                     }
