@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Security;
 using System.Text;
 using EvviRex.Utils;
 
@@ -226,9 +227,9 @@ namespace EvviRex.LibraryCreatorXML {
 
 		public void writeRwy12Line(StreamWriter outFile, string imageFolder) {
 			if(mdlVersion == FsVersion.Fs2004) {
-				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",sShortName,sGUID,imageFolder+"\\"+sShortName+".jpg");
+				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",SecurityElement.Escape(sShortName),sGUID,SecurityElement.Escape(imageFolder+"\\"+sShortName+".jpg"));
 			} else if(mdlVersion == FsVersion.FsX) {
-				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",sShortName,GUIDConverter.FSXtoFS2004(sGUID),imageFolder+"\\"+sShortName+".jpg");
+				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",SecurityElement.Escape(sShortName),GUIDConverter.FSXtoFS2004(sGUID),SecurityElement.Escape(imageFolder+"\\"+sShortName+".jpg"));
 			}
 		}
 

@@ -81,7 +81,7 @@ namespace EvviRex.LibraryCreatorXML {
 			StreamWriter outFile = new StreamWriter(xmlFile,false);
 
 			outFile.WriteLine("<objectsLibrary>");
-			outFile.WriteLine("<category name=\"{0}\">",description);
+			outFile.WriteLine("<category name=\"{0}\">",System.Security.SecurityElement.Escape(description));
 
 			//create image folder and blank images if not exists
 			if(!Directory.Exists(Path.GetDirectoryName(libraryPath)+"\\"+imageFolder)) {

@@ -92,7 +92,7 @@ namespace Library_Creator_XML
             StreamWriter outFile = new System.IO.StreamWriter(xmlFile, false);
 
             outFile.WriteLine("<objectsLibrary>");
-            outFile.WriteLine("<category name=\"{0}\">", description);
+            outFile.WriteLine("<category name=\"{0}\">", System.Security.SecurityElement.Escape(description));
 
             if (!Directory.Exists(Path.GetDirectoryName(libraryPath) + "\\" + imageFolder))
             {
