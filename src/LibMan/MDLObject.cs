@@ -141,7 +141,8 @@ namespace EvviRex.LibraryCreatorXML {
 			sw.WriteLine("Return");
 			sw.WriteLine(":rot");
 			if(mdlVersion == FsVersion.Fs2004) {
-				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", sGUID.Substring(0,8), sGUID.Substring(8,8), sGUID.Substring(16,8), sGUID.Substring(24,8));
+				string GUIDfs2004 = GUIDConverter.FSXtoFS2004(sGUID);
+				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", GUIDfs2004.Substring(0,8), GUIDfs2004.Substring(8,8), GUIDfs2004.Substring(16,8), GUIDfs2004.Substring(24,8));
 			} else if(mdlVersion == FsVersion.FsX) {
 				string GUIDfs2004 = GUIDConverter.FSXtoFS2004(sGUID);
 				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", GUIDfs2004.Substring(0,8), GUIDfs2004.Substring(8,8), GUIDfs2004.Substring(16,8), GUIDfs2004.Substring(24,8));
@@ -190,7 +191,8 @@ namespace EvviRex.LibraryCreatorXML {
 			sw.WriteLine("Return");
 			sw.WriteLine(":rot");
 			if(mdlVersion == FsVersion.Fs2004) {
-				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", sGUID.Substring(0,8), sGUID.Substring(8,8), sGUID.Substring(16,8), sGUID.Substring(24,8));
+				string GUIDfs2004 = GUIDConverter.FSXtoFS2004(sGUID);
+				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", GUIDfs2004.Substring(0,8), GUIDfs2004.Substring(8,8), GUIDfs2004.Substring(16,8), GUIDfs2004.Substring(24,8));
 			} else if(mdlVersion == FsVersion.FsX) {
 				string GUIDfs2004 = GUIDConverter.FSXtoFS2004(sGUID);
 				sw.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", GUIDfs2004.Substring(0,8), GUIDfs2004.Substring(8,8), GUIDfs2004.Substring(16,8), GUIDfs2004.Substring(24,8));

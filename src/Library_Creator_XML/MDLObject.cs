@@ -153,7 +153,8 @@ namespace Library_Creator_XML
             string guid2004;
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", sGUID.Substring(0, 8), sGUID.Substring(8, 8), sGUID.Substring(16, 8), sGUID.Substring(24, 8));
+                guid2004 = GUIDConverter.FSXtoFS2004(sGUID);
+                outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", guid2004.Substring(0, 8), guid2004.Substring(8, 8), guid2004.Substring(16, 8), guid2004.Substring(24, 8));
             }
             else if (mdlVersion == FsVersion.FsX)
             {
@@ -205,7 +206,8 @@ namespace Library_Creator_XML
             string guid2004;
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", sGUID.Substring(0, 8), sGUID.Substring(8, 8), sGUID.Substring(16, 8), sGUID.Substring(24, 8));
+                guid2004 = GUIDConverter.FSXtoFS2004(sGUID);
+                outFile.WriteLine("CallLibObj( 0 {0} {1} {2} {3} )", guid2004.Substring(0, 8), guid2004.Substring(8, 8), guid2004.Substring(16, 8), guid2004.Substring(24, 8));
             }
             else if (mdlVersion == FsVersion.FsX)
             {

@@ -22,15 +22,27 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 		}
 
 		[Fact]
-		public void macrosCallTheFsxModelByItsFs2004GUID() {
+		public void macrosCallEachModelByItsFs2004GUID() {
 			string folder = TestFiles.newFolder();
+			string hangar = TestFiles.hangar(TestFiles.newFolder());
 			using(frmMain frm = openTowerAndMissingModel(folder)) {
+				frm.addModels(new string[] { hangar });
 				frm.writeAPI(folder);
 				frm.writeSCM(folder);
 			}
 			Assert.Contains("CallLibObj( 0 01234567 CDEF89AB 67452301 EFCDAB89 )", File.ReadAllText(Path.Combine(folder, "tower.api")));
 			Assert.Contains("CallLibObj( 0 01234567 CDEF89AB 67452301 EFCDAB89 )", File.ReadAllText(Path.Combine(folder, "tower.scm")));
 			Assert.False(File.Exists(Path.Combine(folder, "missing.api")));
+			Assert.Contains("CallLibObj( 0 FEDCBA98 32107654 98BADCFE 10325476 )", File.ReadAllText(Path.Combine(folder, "hangar.api")));
+			Assert.Contains("CallLibObj( 0 FEDCBA98 32107654 98BADCFE 10325476 )", File.ReadAllText(Path.Combine(folder, "hangar.scm")));
+
+			// the other version of MDLObject writes the same call
+			string otherFolder = TestFiles.newFolder();
+			Library_Creator_XML.MDLObject other = new Library_Creator_XML.MDLObject(hangar, false, null);
+			other.writeAPI(otherFolder);
+			other.writeSCM(otherFolder);
+			Assert.Contains("CallLibObj( 0 FEDCBA98 32107654 98BADCFE 10325476 )", File.ReadAllText(Path.Combine(otherFolder, "hangar.api")));
+			Assert.Contains("CallLibObj( 0 FEDCBA98 32107654 98BADCFE 10325476 )", File.ReadAllText(Path.Combine(otherFolder, "hangar.scm")));
 		}
 
 		[Fact]
