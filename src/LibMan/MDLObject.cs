@@ -215,7 +215,7 @@ namespace EvviRex.LibraryCreatorXML {
 			sizeX = (int)Math.Round(2*fXMaxAbsVal);
 
 			if(mdlVersion == FsVersion.Fs2004) {
-				outFile.WriteLine("{0} 1 {1} {2} 1 {3}",sGUID,sizeX,sizeZ,sShortName);
+				outFile.WriteLine("{0} 1 {1} {2} 1 {3}",GUIDConverter.FSXtoFS2004(sGUID),sizeX,sizeZ,sShortName);
 			} else if(mdlVersion == FsVersion.FsX && guidStyle == GUIDStyle.SBuilder5) {
 				outFile.WriteLine("{0} 2 {1} {2} 1 {3}",sGUID,sizeX,sizeZ,sShortName);
 			} else {
@@ -229,7 +229,7 @@ namespace EvviRex.LibraryCreatorXML {
 
 		public void writeRwy12Line(StreamWriter outFile, string imageFolder) {
 			if(mdlVersion == FsVersion.Fs2004) {
-				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",SecurityElement.Escape(sShortName),sGUID,SecurityElement.Escape(imageFolder+"\\"+sShortName+".jpg"));
+				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",SecurityElement.Escape(sShortName),GUIDConverter.FSXtoFS2004(sGUID),SecurityElement.Escape(imageFolder+"\\"+sShortName+".jpg"));
 			} else if(mdlVersion == FsVersion.FsX) {
 				outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>",SecurityElement.Escape(sShortName),GUIDConverter.FSXtoFS2004(sGUID),SecurityElement.Escape(imageFolder+"\\"+sShortName+".jpg"));
 			}
@@ -237,7 +237,7 @@ namespace EvviRex.LibraryCreatorXML {
 
 		public void writeEZSceneryLine(StreamWriter outFile) {
 			if(mdlVersion == FsVersion.Fs2004) {
-				outFile.WriteLine("{0} {1}",sGUID,sShortName);
+				outFile.WriteLine("{0} {1}",GUIDConverter.FSXtoFS2004(sGUID),sShortName);
 			} else if(mdlVersion == FsVersion.FsX) {
 				outFile.WriteLine("{0} {1}",GUIDConverter.FSXtoFS2004(sGUID),sShortName);
 			}

@@ -231,7 +231,7 @@ namespace Library_Creator_XML
 
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", sGUID, longitude, latitude, sShortName);
+                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), longitude, latitude, sShortName);
             }
             else if (mdlVersion == FsVersion.FsX)
             {
@@ -243,7 +243,7 @@ namespace Library_Creator_XML
         {
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>", SecurityElement.Escape(sShortName), sGUID, SecurityElement.Escape(imageFolder+"\\"+sShortName + ".jpg"));
+                outFile.WriteLine("<obj name=\"{0}\" guid=\"{1}\" image=\"{2}\"/>", SecurityElement.Escape(sShortName), GUIDConverter.FSXtoFS2004(sGUID), SecurityElement.Escape(imageFolder+"\\"+sShortName + ".jpg"));
             }
             else if (mdlVersion == FsVersion.FsX)
             {
@@ -255,7 +255,7 @@ namespace Library_Creator_XML
         {
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("{0} {1}", sGUID, sShortName);
+                outFile.WriteLine("{0} {1}", GUIDConverter.FSXtoFS2004(sGUID), sShortName);
             }
             else if (mdlVersion == FsVersion.FsX)
             {

@@ -7,6 +7,7 @@ using Xunit;
 namespace EvviRex.LibraryCreatorXML.Tests {
 	public class ExportTests {
 		private const string towerFs2004GUID = "01234567CDEF89AB67452301EFCDAB89";
+		private const string hangarFs2004GUID = "FEDCBA983210765498BADCFE10325476";
 
 		// a library of the FSX tower and of a model whose file is gone
 		private static frmMain openTowerAndMissingModel(string folder) {
@@ -48,14 +49,16 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 		[Fact]
 		public void listsHoldTheModelsFoundInEachGUIDStyle() {
 			string folder = TestFiles.newFolder();
+			string hangar = TestFiles.hangar(TestFiles.newFolder());
 			using(frmMain frm = openTowerAndMissingModel(folder)) {
+				frm.addModels(new string[] { hangar });
 				frm.writeSBuilder(Path.Combine(folder, "sbuilder5.txt"), GUIDStyle.SBuilder5);
 				frm.writeSBuilder(Path.Combine(folder, "sbuilder.txt"), GUIDStyle.Fs2004);
 				frm.writeEZScenery(Path.Combine(folder, "ezscenery.txt"));
 			}
-			Assert.Equal(new string[] { "{01234567-89AB-CDEF-0123-456789ABCDEF} 2 10 8 1 tower" }, File.ReadAllLines(Path.Combine(folder, "sbuilder5.txt")));
-			Assert.Equal(new string[] { towerFs2004GUID + " 1 10 8 1 tower" }, File.ReadAllLines(Path.Combine(folder, "sbuilder.txt")));
-			Assert.Equal(new string[] { towerFs2004GUID + " tower" }, File.ReadAllLines(Path.Combine(folder, "ezscenery.txt")));
+			Assert.Equal(new string[] { "{01234567-89AB-CDEF-0123-456789ABCDEF} 2 10 8 1 tower", hangarFs2004GUID + " 1 10 8 1 hangar" }, File.ReadAllLines(Path.Combine(folder, "sbuilder5.txt")));
+			Assert.Equal(new string[] { towerFs2004GUID + " 1 10 8 1 tower", hangarFs2004GUID + " 1 10 8 1 hangar" }, File.ReadAllLines(Path.Combine(folder, "sbuilder.txt")));
+			Assert.Equal(new string[] { towerFs2004GUID + " tower", hangarFs2004GUID + " hangar" }, File.ReadAllLines(Path.Combine(folder, "ezscenery.txt")));
 		}
 
 		[Fact]

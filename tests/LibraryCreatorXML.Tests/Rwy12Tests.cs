@@ -29,7 +29,7 @@ namespace EvviRex.LibraryCreatorXML.Tests {
 				"<objectsLibrary>",
 				"<category name=\"Tower &amp; &quot;hangar&quot;\">",
 				"<obj name=\"tower\" guid=\"01234567CDEF89AB67452301EFCDAB89\" image=\"r&amp;d\\tower.jpg\"/>",
-				"<obj name=\"hangar\" guid=\"{FEDCBA98-7654-3210-FEDC-BA9876543210}\" image=\"r&amp;d\\hangar.jpg\"/>",
+				"<obj name=\"hangar\" guid=\"FEDCBA983210765498BADCFE10325476\" image=\"r&amp;d\\hangar.jpg\"/>",
 				"</category>",
 				"</objectsLibrary>" };
 			Assert.Equal(expected, File.ReadAllLines(rwy12File));
