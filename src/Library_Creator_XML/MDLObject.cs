@@ -45,10 +45,10 @@ namespace Library_Creator_XML
             try
             {
                 mdlReader = new BinaryReader(File.Open(mdlFile, FileMode.Open, FileAccess.Read), Encoding.Default);
-                string RIFF = new string(mdlReader.ReadChars(4));  // Header (RIFF)
+                string header = new string(mdlReader.ReadChars(4));  // Header (RIFF)
                 int modelDataSize = mdlReader.ReadInt32();
                 string modelType = new string(mdlReader.ReadChars(4));  // Identifier (MDL9 or MDLX)
-                if (RIFF == "RIFF")
+                if (header == "RIFF")
                 {
                     if (modelType == "MDL9")
                     {
@@ -77,15 +77,15 @@ namespace Library_Creator_XML
 
                 if (itemLabel == "MDLG")
                 {
-                    uint dw1 = mdlReader.ReadUInt32();
-                    uint w1 = mdlReader.ReadUInt16();
-                    uint w2 = mdlReader.ReadUInt16();
+                    uint part1 = mdlReader.ReadUInt32();
+                    uint part2 = mdlReader.ReadUInt16();
+                    uint part3 = mdlReader.ReadUInt16();
                     byte[] bytes8 = mdlReader.ReadBytes(8);
-                    string w3 = bytes8[0].ToString("X").PadLeft(2, '0') + bytes8[1].ToString("X").PadLeft(2, '0');
-                    string w4 = bytes8[2].ToString("X").PadLeft(2, '0') + bytes8[3].ToString("X").PadLeft(2, '0') + bytes8[4].ToString("X").PadLeft(2, '0') +
+                    string part4 = bytes8[0].ToString("X").PadLeft(2, '0') + bytes8[1].ToString("X").PadLeft(2, '0');
+                    string part5 = bytes8[2].ToString("X").PadLeft(2, '0') + bytes8[3].ToString("X").PadLeft(2, '0') + bytes8[4].ToString("X").PadLeft(2, '0') +
                         bytes8[5].ToString("X").PadLeft(2, '0') + bytes8[6].ToString("X").PadLeft(2, '0') + bytes8[7].ToString("X").PadLeft(2, '0');
-                    sGUID = "{" + dw1.ToString("X").PadLeft(8, '0') + "-" + w1.ToString("X").PadLeft(4, '0') + "-" + w2.ToString("X").PadLeft(4, '0') + "-" +
-                        w3 + "-" + w4 + "}";
+                    sGUID = "{" + part1.ToString("X").PadLeft(8, '0') + "-" + part2.ToString("X").PadLeft(4, '0') + "-" + part3.ToString("X").PadLeft(4, '0') + "-" +
+                        part4 + "-" + part5 + "}";
                 }
                 else if (itemLabel == "MDLN")
                 {
@@ -105,11 +105,11 @@ namespace Library_Creator_XML
         // Write an API macro for this MDL 
         public void writeAPI(string path)
         {
-            int gridSize;
-            float halfDiag = Math.Max( Math.Abs(bbox.xmin), Math.Abs(bbox.xmax) );
-            float halfWidth = Math.Max( Math.Abs(bbox.ymin), Math.Abs(bbox.ymax) );
-            float halfHeight = Math.Max( Math.Abs(bbox.zmin), Math.Abs(bbox.zmax) );
-            gridSize = (int)Math.Round(Math.Sqrt(halfDiag * halfDiag + halfWidth * halfWidth + halfHeight * halfHeight))+1;
+            int boundingBoxRadius;
+            float xMaxAbs = Math.Max( Math.Abs(bbox.xmin), Math.Abs(bbox.xmax) );
+            float yMaxAbs = Math.Max( Math.Abs(bbox.ymin), Math.Abs(bbox.ymax) );
+            float zMaxAbs = Math.Max( Math.Abs(bbox.zmin), Math.Abs(bbox.zmax) );
+            boundingBoxRadius = (int)Math.Round(Math.Sqrt(xMaxAbs * xMaxAbs + yMaxAbs * yMaxAbs + zMaxAbs * zMaxAbs))+1;
 
             StreamWriter outFile = new System.IO.StreamWriter(path+"\\"+sShortName+".api", false);
 
@@ -143,9 +143,9 @@ namespace Library_Creator_XML
             outFile.WriteLine("Jump( : )");
             outFile.WriteLine(":obj");
             outFile.WriteLine("mif( %11  )");
-            outFile.WriteLine("  RefPoint( 2 :end [0.5*%4] %1 %2 E= %11 v1= %10 v2= round[[%4*{0}]] )", gridSize);
+            outFile.WriteLine("  RefPoint( 2 :end [0.5*%4] %1 %2 E= %11 v1= %10 v2= round[[%4*{0}]] )", boundingBoxRadius);
             outFile.WriteLine("melse");
-            outFile.WriteLine("  RefPoint( 7 :end [0.5*%4] %1 %2 v1= %10 v2= round[[%4*{0}]] )", gridSize);
+            outFile.WriteLine("  RefPoint( 7 :end [0.5*%4] %1 %2 v1= %10 v2= round[[%4*{0}]] )", boundingBoxRadius);
             outFile.WriteLine("mifend");
             outFile.WriteLine("RotatedCall( :rot 0 0 %5 )");
             outFile.WriteLine("Return");
@@ -170,20 +170,20 @@ namespace Library_Creator_XML
         // Write an SCM macro for this MDL
         public void writeSCM(string path)
         {
-            int gridSize;
-            int latitude, longitude;
-            float halfDiag = Math.Max(Math.Abs(bbox.xmin), Math.Abs(bbox.xmax));
-            float halfWidth = Math.Max(Math.Abs(bbox.ymin), Math.Abs(bbox.ymax));
-            float halfHeight = Math.Max(Math.Abs(bbox.zmin), Math.Abs(bbox.zmax));
-            gridSize = (int)Math.Round(Math.Sqrt(halfDiag * halfDiag + halfWidth * halfWidth + halfHeight * halfHeight)) + 1;
-            latitude = (int)Math.Round(2 * halfWidth);
-            longitude = (int)Math.Round(2 * halfDiag);
+            int boundingBoxRadius;
+            int sizeZ, sizeX;
+            float xMaxAbs = Math.Max(Math.Abs(bbox.xmin), Math.Abs(bbox.xmax));
+            float yMaxAbs = Math.Max(Math.Abs(bbox.ymin), Math.Abs(bbox.ymax));
+            float zMaxAbs = Math.Max(Math.Abs(bbox.zmin), Math.Abs(bbox.zmax));
+            boundingBoxRadius = (int)Math.Round(Math.Sqrt(xMaxAbs * xMaxAbs + yMaxAbs * yMaxAbs + zMaxAbs * zMaxAbs)) + 1;
+            sizeZ = (int)Math.Round(2 * yMaxAbs);
+            sizeX = (int)Math.Round(2 * xMaxAbs);
 
             StreamWriter outFile = new System.IO.StreamWriter(path + "\\" + sShortName + ".scm", false);
 
             outFile.WriteLine(";ASDesign Compatible Macro");
             outFile.WriteLine(";Name={0}, Type=Misc., \\", sShortName);
-            outFile.WriteLine(";FixedLength= {0}, FixedWidth= {1}, autoscale \\", latitude, longitude);
+            outFile.WriteLine(";FixedLength= {0}, FixedWidth= {1}, autoscale \\", sizeZ, sizeX);
             outFile.WriteLine(";Latitude, Longitude, Rotation, Scale=1.0, \\");
             outFile.WriteLine(";Visibility=0, Altitude=0, \\");
             outFile.WriteLine(";\\");
@@ -196,9 +196,9 @@ namespace Library_Creator_XML
             outFile.WriteLine("Jump( : )");
             outFile.WriteLine(":obj");
             outFile.WriteLine("mif( %11  )");
-            outFile.WriteLine("  RefPoint( 2 :end [0.5*%4] %1 %2 E= %6 v1= %5 v2= round[[%4*{0}]] )", gridSize);
+            outFile.WriteLine("  RefPoint( 2 :end [0.5*%4] %1 %2 E= %6 v1= %5 v2= round[[%4*{0}]] )", boundingBoxRadius);
             outFile.WriteLine("melse");
-            outFile.WriteLine("  RefPoint( 7 :end [0.5*%4] %1 %2 v1= %5 v2= round[[%4*{0}]] )", gridSize);
+            outFile.WriteLine("  RefPoint( 7 :end [0.5*%4] %1 %2 v1= %5 v2= round[[%4*{0}]] )", boundingBoxRadius);
             outFile.WriteLine("mifend");
             outFile.WriteLine("RotatedCall( :rot 0 0 %3 )");
             outFile.WriteLine("Return");
@@ -222,20 +222,20 @@ namespace Library_Creator_XML
 
         public void writeSBuilderLine(StreamWriter outFile)
         {
-            int latitude, longitude;
-            float halfDiag = Math.Max(Math.Abs(bbox.xmin), Math.Abs(bbox.xmax));
-            float halfWidth = Math.Max(Math.Abs(bbox.ymin), Math.Abs(bbox.ymax));
-            float halfHeight = Math.Max(Math.Abs(bbox.zmin), Math.Abs(bbox.zmax));
-            latitude = (int)Math.Round(2 * halfWidth);
-            longitude = (int)Math.Round(2 * halfDiag);
+            int sizeZ, sizeX;
+            float xMaxAbs = Math.Max(Math.Abs(bbox.xmin), Math.Abs(bbox.xmax));
+            float yMaxAbs = Math.Max(Math.Abs(bbox.ymin), Math.Abs(bbox.ymax));
+            float zMaxAbs = Math.Max(Math.Abs(bbox.zmin), Math.Abs(bbox.zmax));
+            sizeZ = (int)Math.Round(2 * yMaxAbs);
+            sizeX = (int)Math.Round(2 * xMaxAbs);
 
             if (mdlVersion == FsVersion.Fs2004)
             {
-                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), longitude, latitude, sShortName);
+                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), sizeX, sizeZ, sShortName);
             }
             else if (mdlVersion == FsVersion.FsX)
             {
-                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), longitude, latitude, sShortName);
+                outFile.WriteLine("{0} 1 {1} {2} 1 {3}", GUIDConverter.FSXtoFS2004(sGUID), sizeX, sizeZ, sShortName);
             }
         }
 
