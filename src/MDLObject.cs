@@ -18,7 +18,7 @@ namespace EvviRex.LibraryCreatorXML {
 		private BoundingBox m_bbox;
 
 		private BinaryReader mdlReader;
-		private bool sFound;
+		private bool bFound;
 
 
 		public MDLObject(string mdlFile, bool relativePath, string basePath) {
@@ -31,7 +31,7 @@ namespace EvviRex.LibraryCreatorXML {
 			sShortName = Path.GetFileNameWithoutExtension(mdlFile); //default for BMDL only file
 			sName = sShortName; //default for BMDL only file
 			m_bbox = null; //unknown
-			sFound = false;
+			bFound = false;
 
 			try{
 
@@ -54,7 +54,7 @@ namespace EvviRex.LibraryCreatorXML {
 
 				mdlReader.Close();
 
-				sFound = true;
+				bFound = true;
 
 			}
 			catch {}
@@ -251,7 +251,7 @@ namespace EvviRex.LibraryCreatorXML {
 		public string GUID { get { return sGUID; } set { sGUID = value; } }
 		public string name { get { return sName; } }
 		public BoundingBox bbox { get { return m_bbox; } }
-		public bool found { get { return sFound; } }
+		public bool found { get { return bFound; } }
 		public string shortName { get { return sShortName; } }
 	}
 }

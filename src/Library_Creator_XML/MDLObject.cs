@@ -18,7 +18,7 @@ namespace Library_Creator_XML
         private string sPath;                // Path and file name of the model, may be a relative path
         private BoundingBox m_bbox;          // 3D extent
         private BinaryReader mdlReader;
-        private bool sFound;                 // OK if it can be opened
+        private bool bFound;                 // OK if it can be opened
 
 
         public MDLObject(string mdlFile, bool relativePath, string basePath)
@@ -39,7 +39,7 @@ namespace Library_Creator_XML
             sShortName = Path.GetFileNameWithoutExtension(mdlFile);
             sName = sShortName;
             m_bbox = null;
-            sFound = false;
+            bFound = false;
 
             // Open model RIFF file
             try
@@ -62,7 +62,7 @@ namespace Library_Creator_XML
                     }
                 }
                 mdlReader.Close();
-                sFound = true;
+                bFound = true;
             }
             catch { }
         }
@@ -279,7 +279,7 @@ namespace Library_Creator_XML
 
         public BoundingBox bbox { get { return m_bbox; } }
 
-        public bool found { get { return sFound; } }
+        public bool found { get { return bFound; } }
 
         public string shortName { get { return sShortName; } }
 
