@@ -70,9 +70,9 @@ namespace EvviRex.LibraryCreatorXML {
 
 				//GUID
 				if(sChunkID == "MDLG") {
-					uint nPart1 = (uint)mdlReader.ReadUInt32();
-					uint nPart2 = (uint)mdlReader.ReadUInt16();
-					uint nPart3 = (uint)mdlReader.ReadUInt16();
+					uint nPart1 = mdlReader.ReadUInt32();
+					uint nPart2 = mdlReader.ReadUInt16();
+					uint nPart3 = mdlReader.ReadUInt16();
 					byte[] tabByte = mdlReader.ReadBytes(8);
 
 					string sPart4 = tabByte[0].ToString("X").PadLeft(2,'0') + tabByte[1].ToString("X").PadLeft(2,'0');
