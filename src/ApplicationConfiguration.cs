@@ -70,10 +70,10 @@ namespace EvviRex.LibraryCreatorXML
             XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
             if (node == null)
             {
-                XmlElement element1 = xmlConfiguration.CreateElement(tag);
-                XmlText text1 = xmlConfiguration.CreateTextNode(value);
-                element1.AppendChild(text1);
-                rxmlConfiguration.AppendChild(element1);
+                XmlElement element = xmlConfiguration.CreateElement(tag);
+                XmlText text = xmlConfiguration.CreateTextNode(value);
+                element.AppendChild(text);
+                rxmlConfiguration.AppendChild(element);
             }
             else
             {
@@ -86,13 +86,13 @@ namespace EvviRex.LibraryCreatorXML
             XmlNodeList nodelist = rxmlConfiguration.SelectNodes(tag);
             if (nodelist.Count == 0)
             {
-                XmlElement element1 = xmlConfiguration.CreateElement(tag);
-                XmlText text1 = xmlConfiguration.CreateTextNode(value);
-                element1.AppendChild(text1);
-                XmlAttribute attr1 = xmlConfiguration.CreateAttribute(attribute);
-                attr1.Value = attributeValue;
-                element1.Attributes.Append(attr1);
-                rxmlConfiguration.AppendChild(element1);
+                XmlElement element = xmlConfiguration.CreateElement(tag);
+                XmlText text = xmlConfiguration.CreateTextNode(value);
+                element.AppendChild(text);
+                XmlAttribute attr = xmlConfiguration.CreateAttribute(attribute);
+                attr.Value = attributeValue;
+                element.Attributes.Append(attr);
+                rxmlConfiguration.AppendChild(element);
             }
             else
             {
@@ -104,13 +104,13 @@ namespace EvviRex.LibraryCreatorXML
                         return;
                     }
                 }
-                XmlElement element1 = xmlConfiguration.CreateElement(tag);
-                XmlText text1 = xmlConfiguration.CreateTextNode(value);
-                element1.AppendChild(text1);
-                XmlAttribute attr1 = xmlConfiguration.CreateAttribute(attribute);
-                attr1.Value = attributeValue;
-                element1.Attributes.Append(attr1);
-                rxmlConfiguration.AppendChild(element1);
+                XmlElement element = xmlConfiguration.CreateElement(tag);
+                XmlText text = xmlConfiguration.CreateTextNode(value);
+                element.AppendChild(text);
+                XmlAttribute attr = xmlConfiguration.CreateAttribute(attribute);
+                attr.Value = attributeValue;
+                element.Attributes.Append(attr);
+                rxmlConfiguration.AppendChild(element);
             }
         }
 
@@ -133,10 +133,10 @@ namespace EvviRex.LibraryCreatorXML
                 if (nodelist.Count < maxLastFiles)
                 {
                     //No esta llena la lista
-                    XmlElement element1 = xmlConfiguration.CreateElement("lastFile");
-                    XmlText text1 = xmlConfiguration.CreateTextNode(fileName);
-                    element1.AppendChild(text1);
-                    rxmlConfiguration.AppendChild(element1);
+                    XmlElement element = xmlConfiguration.CreateElement("lastFile");
+                    XmlText text = xmlConfiguration.CreateTextNode(fileName);
+                    element.AppendChild(text);
+                    rxmlConfiguration.AppendChild(element);
                     addLastOpened(fileName);
                 }
                 else
