@@ -40,25 +40,25 @@ namespace Library_Creator_XML
 
         public String getValue(String tag)
         {
-            XmlNode thisOne = rxmlConfiguration.SelectSingleNode(tag);
-            if (thisOne == null)
+            XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
+            if (node == null)
             {
                 return null;
             }
             else
             {
-                return thisOne.InnerText;
+                return node.InnerText;
             }
         }
 
         public Boolean getBoolValue(String tag)
         {
-            String thisOne = this.getValue(tag);
-            if (thisOne == "TRUE")
+            String value = this.getValue(tag);
+            if (value == "TRUE")
             {
                 return true;
             }
-            else if (thisOne == "FALSE")
+            else if (value == "FALSE")
             {
                 return false;
             }
@@ -75,20 +75,20 @@ namespace Library_Creator_XML
         /// <returns>Content of the tag</returns>
         public String getValue(String tag, String attribute, String attributeValue)
         {
-            XmlNodeList lastFiles = rxmlConfiguration.SelectNodes(tag);
-            if (lastFiles.Count == 0)
+            XmlNodeList nodes = rxmlConfiguration.SelectNodes(tag);
+            if (nodes.Count == 0)
             {
                 return null;
             }
             else
             {
-                foreach (XmlNode oneLastFile in lastFiles)
+                foreach (XmlNode node in nodes)
                 {
-                    if (oneLastFile.Attributes.GetNamedItem(attribute) != null)
+                    if (node.Attributes.GetNamedItem(attribute) != null)
                     {
-                        if (oneLastFile.Attributes.GetNamedItem(attribute).Value == attributeValue)
+                        if (node.Attributes.GetNamedItem(attribute).Value == attributeValue)
                         {
-                            return oneLastFile.InnerText;
+                            return node.InnerText;
                         }
                     }
                 }
@@ -104,8 +104,8 @@ namespace Library_Creator_XML
         /// <param name="value">Content of the tag</param>
         public void setValue(String tag, String value)
         {
-            XmlNode thisOne = rxmlConfiguration.SelectSingleNode(tag);
-            if (thisOne == null)
+            XmlNode node = rxmlConfiguration.SelectSingleNode(tag);
+            if (node == null)
             {
                 XmlElement newNode = xmlConfiguration.CreateElement(tag);
                 XmlText nodeValue = xmlConfiguration.CreateTextNode(value);
@@ -114,7 +114,7 @@ namespace Library_Creator_XML
             }
             else
             {
-                thisOne.InnerText = value;
+                node.InnerText = value;
             }
         }
 
@@ -126,8 +126,8 @@ namespace Library_Creator_XML
         /// <param name="value">Content of the tag</param>
         public void setValue(String tag, String value, String attribute, String attributeValue)
         {
-            XmlNodeList lastFiles = rxmlConfiguration.SelectNodes(tag);
-            if (lastFiles.Count == 0)
+            XmlNodeList nodes = rxmlConfiguration.SelectNodes(tag);
+            if (nodes.Count == 0)
             {
                 XmlElement newNode = xmlConfiguration.CreateElement(tag);
                 XmlText nodeValue = xmlConfiguration.CreateTextNode(value);
@@ -139,25 +139,25 @@ namespace Library_Creator_XML
             }
             else
             {
-                foreach (XmlNode oneLastFile in lastFiles)
+                foreach (XmlNode node in nodes)
                 {
-                    if (oneLastFile.Attributes.GetNamedItem(attribute) != null)
+                    if (node.Attributes.GetNamedItem(attribute) != null)
                     {
-                        if (oneLastFile.Attributes.GetNamedItem(attribute).Value == attributeValue)
+                        if (node.Attributes.GetNamedItem(attribute).Value == attributeValue)
                         {
-                            oneLastFile.InnerText = value;
+                            node.InnerText = value;
                             return;
                         }
                     }
                 }
 
-                XmlElement newNode2 = xmlConfiguration.CreateElement(tag);
-                XmlText nodeValue2 = xmlConfiguration.CreateTextNode(value);
-                newNode2.AppendChild(nodeValue2);
-                XmlAttribute attrib2 = xmlConfiguration.CreateAttribute(attribute);
-                attrib2.Value = attributeValue;
-                newNode2.Attributes.Append(attrib2);
-                rxmlConfiguration.AppendChild(newNode2);
+                XmlElement newNode = xmlConfiguration.CreateElement(tag);
+                XmlText nodeValue = xmlConfiguration.CreateTextNode(value);
+                newNode.AppendChild(nodeValue);
+                XmlAttribute attrib = xmlConfiguration.CreateAttribute(attribute);
+                attrib.Value = attributeValue;
+                newNode.Attributes.Append(attrib);
+                rxmlConfiguration.AppendChild(newNode);
             }
         }
 
